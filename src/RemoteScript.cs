@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public partial class RemoteScript : MonoBehaviour {
+	public float	health				= 1.0f;
+	
+	private Vector3 tempVector;
+	private GameObject playerObject;
+	private AIScript ptrScriptAIplayer;
+	
+	void Start()
+	{
+		playerObject = GameObject.FindWithTag("Player");
+		if(playerObject != null)
+		{
+			ptrScriptAIplayer		= (AIScript)playerObject.GetComponent(typeof(AIScript));
+		}
+	}
+	
+	private void Update () {
+		if (Input.GetKeyDown ("left ctrl") ) 
+		{
+			health = 0;
+		}
+		
+		if(health <= 0)
+		{
+			removeMe();
+		}
+	}
+}

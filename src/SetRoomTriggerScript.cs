@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class SetRoomTriggerScript : MonoBehaviour {
+	
+	public	GameObject	objParentRoom;
+	
+	private GameObject playerObject;
+	private AIScript ptrScriptAI;
+	
+	private	float	distanceToPlayer;
+	
+	private RoomScript ptrScriptRoom;
+	
+	void Start () 
+	{
+		playerObject = GameObject.FindWithTag("Player");
+		ptrScriptAI = (AIScript)playerObject.GetComponent(typeof(AIScript));
+		
+		
+		ptrScriptRoom = (RoomScript)objParentRoom.GetComponent(typeof(RoomScript));
+	}
+	
+	void Update () 
+	{
+		if (playerObject != null)
+		{
+			ptrScriptAI.ptrScriptVariable.objCurrentRoom = objParentRoom;
+			ptrScriptAI.ptrScriptVariable.currentRoomID = ptrScriptRoom.currentRoomID;
+		}
+	}
+}
