@@ -279,9 +279,9 @@ public partial class AIScript : MonoBehaviour {
         // enemy and friendly radar dots
         if (playerObject != null && ptrScriptAIplayer != null) {
 			if (isFriendly == true) {
+		        tempValue = ptrScriptAIplayer.ptrScriptVariable.radarDotWidth;
 		        radarX = Mathf.Clamp (transform.position.x - playerObject.transform.position.x, -tempValue, tempValue);
 		        radarY = Mathf.Clamp (transform.position.z - playerObject.transform.position.z, -tempValue, tempValue) * -1;
-		        tempValue = ptrScriptAIplayer.ptrScriptVariable.radarDotWidth;
 		        radarX *= (42 / tempValue);
 		        radarY *= (42 / tempValue);
 		        if (isFriendly == true) {
@@ -289,9 +289,9 @@ public partial class AIScript : MonoBehaviour {
 		        }
             } else {
 		        if (pathObjTotal > 0 || largePar == true) {
+			        tempValue = ptrScriptAIplayer.ptrScriptVariable.radarDotWidth;
 			        radarX = Mathf.Clamp (transform.position.x - playerObject.transform.position.x, -tempValue, tempValue);
 			        radarY = Mathf.Clamp (transform.position.z - playerObject.transform.position.z, -tempValue, tempValue) * -1;
-			        tempValue = ptrScriptAIplayer.ptrScriptVariable.radarDotWidth;
 			        radarX *= (42 / tempValue);
 			        radarY *= (42 / tempValue);
 		            GUI.DrawTexture(new Rect(62 + radarX - 12, Screen.height - 64 + radarY - 18, 24, 24), ptrScriptAIplayer.ptrScriptVariable.texRadarRed);
@@ -544,6 +544,256 @@ public partial class AIScript : MonoBehaviour {
 		}
 		
 	}
+    
+    void HandleInput () {
+		// the muzzle flash stays on for a moment after each shot
+		if (muzzleFlashTimeOn > 0) {
+			muzzleFlashTimeOn -= Time.deltaTime;
+			if (muzzleFlashTimeOn <= 0 && muzzleFlashLight != null) {
+				muzzleFlashLight.active = false;
+			}
+		}
+		if (thisIsPlayer == false) {
+			FindAIInput ();
+			return;
+		}
+		// nothing is fired, reloaded or laid while the game is paused
+		if (Time.timeScale == 0) {
+			return;
+		}
+		
+		// the upgrade levels can change at any time (pickups and the shop)
+		FindPlayerWeaponStats ();
+		
+		// Q steps through the primary weapons, skipping those not purchased
+		if (Input.GetKeyDown("q")) {
+			do {
+				if (selectedWeapon == weaponShortBurst) {
+					selectedWeapon = weaponRifle;
+				} else if (selectedWeapon == weaponRifle) {
+					selectedWeapon = weaponShotgun;
+				} else if (selectedWeapon == weaponShotgun) {
+					selectedWeapon = weaponFlameThrower;
+				} else if (selectedWeapon == weaponFlameThrower) {
+					selectedWeapon = weaponSniper;
+				} else {
+					selectedWeapon = weaponShortBurst;
+				}
+			} while (IsWeaponPurchased (selectedWeapon) == false);
+		}
+		if (selectedWeapon != currentWeapon) {
+			currentWeapon = selectedWeapon;
+			reloadDelay = 0;
+			shotDelay = 0;
+			shotDelay2 = 0;
+			shotDelayBurst = 0;
+		}
+		
+		// the selected weapon's clip, reserve and reload time are worked on through clipSize,
+		// clipSizeMax, clipRemaining and reloadDelayMax, and written back at the end
+		if (selectedWeapon == weaponRifle) {
+			clipSize = clipSizeRifle;
+			clipSizeMax = clipSizeRifleMax;
+			clipRemaining = clipSizeRifleRemaining;
+			reloadDelayMax = reloadTimeRifle;
+		} else if (selectedWeapon == weaponShotgun) {
+			clipSize = clipSizeShotgun;
+			clipSizeMax = clipSizeShotgunMax;
+			clipRemaining = clipSizeShotgunRemaining;
+			reloadDelayMax = reloadTimeShotgun;
+		} else if (selectedWeapon == weaponFlameThrower) {
+			clipSize = clipSizeFlameThrower;
+			clipSizeMax = clipSizeFlameThrowerMax;
+			clipRemaining = clipSizeFlameThrowerRemaining;
+			reloadDelayMax = reloadTimeFlameThrower;
+		} else if (selectedWeapon == weaponSniper) {
+			clipSize = clipSizeSniper;
+			clipSizeMax = clipSizeSniperMax;
+			clipRemaining = clipSizeSniperRemaining;
+			reloadDelayMax = reloadTimeSniper;
+		} else {
+			clipSize = clipSizeShortBurst;
+			clipSizeMax = clipSizeShortBurstMax;
+			clipRemaining = clipSizeShortBurstRemaining;
+			reloadDelayMax = reloadTimeShortBurst;
+		}
+		
+		// WSAD move along the world axes, as the camera looks straight down
+		moveVelocity = Vector3.zero;
+		if (Input.GetKey("w")) {
+			moveVelocity += new Vector3(0, 0, 1);
+		}
+		if (Input.GetKey("s")) {
+			moveVelocity += new Vector3(0, 0, -1);
+		}
+		if (Input.GetKey("a")) {
+			moveVelocity += new Vector3(-1, 0, 0);
+		}
+		if (Input.GetKey("d")) {
+			moveVelocity += new Vector3(1, 0, 0);
+		}
+		accurateState = !(Input.GetKey("w") || Input.GetKey("s") || Input.GetKey("a") || Input.GetKey("d"));
+		
+		// sprinting lasts while there is stamina; once it runs out it has to fill up again
+		moveSpeed = moveSpeedMax;
+		if (Input.GetKey("left shift") && accurateState == false && staminaState == false) {
+			moveSpeed = moveSpeedMax * moveSpeedIncrease;
+			stamina = Mathf.Max (stamina - Time.deltaTime * 0.25f, 0);
+			if (stamina == 0) {
+				staminaState = true;
+			}
+		} else {
+			stamina = Mathf.Min (stamina + Time.deltaTime * 0.2f, 1);
+			if (stamina == 1) {
+				staminaState = false;
+			}
+		}
+		
+		// face the ground point under the mouse
+		tempVector = cameraObject.camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, cameraObject.transform.position.y - transform.position.y));
+		mouseVector = new Vector3(tempVector.x - transform.position.x, 0, tempVector.z - transform.position.z);
+		rotationVector = mouseVector;
+		if (mouseVector.magnitude > 0) {
+			transform.rotation = Quaternion.LookRotation(mouseVector);
+		}
+		
+		// primary weapon
+		shotDelay2 = Mathf.Max (shotDelay2 - Time.deltaTime, 0);
+		if (Input.GetMouseButton(0) && reloadDelay <= 0 && objForkLift == null && shotDelay2 <= 0) {
+			HandlePlayerBullets ();
+			if (selectedWeapon == weaponFlameThrower && clipSize > 0) {
+				for (i = 0; i < 6; i++) {
+					if (objPlayerFlameThrowerFX[i] != null) {
+						if (i == 2 || i == 5) {
+							objPlayerFlameThrowerFX[i].SetActiveRecursively (true);
+						} else {
+							objPlayerFlameThrowerFX[i].particleEmitter.emit = true;
+						}
+					}
+				}
+			}
+		}
+		
+		// reload on R or an empty clip; the short burst's reserve never runs out
+		if (reloadDelay <= 0 && clipSize < clipSizeMax && (clipRemaining > 0 || selectedWeapon == weaponShortBurst)
+		&& (Input.GetKeyDown("r") || clipSize == 0)) {
+			reloadDelay = reloadDelayMax;
+			if (selectedWeapon == weaponShotgun) {
+				Instantiate(ptrScriptVariable.sndWeaponReloadShotgun, Vector3.zero, Quaternion.identity);
+			} else {
+				Instantiate(ptrScriptVariable.sndWeaponReload, Vector3.zero, Quaternion.identity);
+			}
+		}
+		if (reloadDelay > 0) {
+			reloadDelay -= Time.deltaTime;
+			if (reloadDelay <= 0) {
+				reloadDelay = 0;
+				// the shotgun loads one shell per reload time
+				clipDifference = clipSizeMax - clipSize;
+				if (selectedWeapon == weaponShotgun) {
+					clipDifference = 1;
+				}
+				if (selectedWeapon != weaponShortBurst) {
+					clipDifference = Mathf.Min (clipDifference, clipRemaining);
+					clipRemaining -= clipDifference;
+				}
+				clipSize += clipDifference;
+				if (selectedWeapon == weaponShotgun && clipSize < clipSizeMax && clipRemaining > 0) {
+					reloadDelay = reloadDelayMax;
+				} else {
+					Instantiate(ptrScriptVariable.sndWeaponReloadComplete, Vector3.zero, Quaternion.identity);
+				}
+			}
+		}
+		
+		// secondary weapon: E switches, right click or space uses it
+		if (Input.GetKeyDown("e")) {
+			if (selectedMine == mineMortar) {
+				selectedMine = mineGrenade;
+			} else if (selectedMine == mineGrenade) {
+				selectedMine = mineRemote;
+			} else {
+				selectedMine = mineMortar;
+			}
+		}
+		if (Input.GetMouseButtonDown(1) || Input.GetKeyDown("space")) {
+			if (selectedMine == mineMortar && mineMortarRemaining > 0) {
+				mineMortarRemaining--;
+				// the round flies toward the aim and comes down there, or at the end of its range
+				createPosition = transform.position + (mouseVector.normalized * bulletCreateDistance);
+				objBullet = (GameObject)Instantiate(ptrScriptVariable.objPlayerBulletMortar, createPosition, Quaternion.LookRotation(mouseVector));
+				ptrScriptBullet = (BulletScript)objBullet.GetComponent(typeof(BulletScript));
+				ptrScriptBullet.timeAlive = Mathf.Min (ptrScriptBullet.timeAlive, (mouseVector.magnitude - bulletCreateDistance) / ptrScriptBullet.speed);
+			} else if (selectedMine == mineGrenade && mineGrenadeRemaining > 0) {
+				mineGrenadeRemaining--;
+				Instantiate(ptrScriptVariable.objGrenade, transform.position, Quaternion.identity);
+			} else if (selectedMine == mineRemote && mineRemoteRemaining > 0) {
+				mineRemoteRemaining--;
+				Instantiate(ptrScriptVariable.objRemoteExplosive, transform.position, Quaternion.identity);
+			}
+		}
+		
+		if (selectedWeapon == weaponRifle) {
+			clipSizeRifle = clipSize;
+			clipSizeRifleRemaining = clipRemaining;
+		} else if (selectedWeapon == weaponShotgun) {
+			clipSizeShotgun = clipSize;
+			clipSizeShotgunRemaining = clipRemaining;
+		} else if (selectedWeapon == weaponFlameThrower) {
+			clipSizeFlameThrower = clipSize;
+			clipSizeFlameThrowerRemaining = clipRemaining;
+		} else if (selectedWeapon == weaponSniper) {
+			clipSizeSniper = clipSize;
+			clipSizeSniperRemaining = clipRemaining;
+		} else {
+			clipSizeShortBurst = clipSize;
+			clipSizeShortBurstRemaining = clipRemaining;
+		}
+    }
+    
+    bool IsWeaponPurchased (float weapon) {
+		if (weapon == weaponRifle) {
+			return ptrScriptVariable.machineGunPurchased;
+		}
+		if (weapon == weaponShotgun) {
+			return ptrScriptVariable.shotgunPurchased;
+		}
+		if (weapon == weaponFlameThrower) {
+			return ptrScriptVariable.flameThrowerPurchased;
+		}
+		if (weapon == weaponSniper) {
+			return ptrScriptVariable.sniperPurchased;
+		}
+		return true;
+    }
+    
+    void HandleForkliftMovement () {
+		// Braked against its velocity like ProcessMovement, so it stops when no key is held. W and
+		// S push it along its facing, A and D turn it, and the driver rides on it.
+		currentMovingVelocity = objForkLift.rigidbody.GetPointVelocity(objForkLift.transform.position) * Time.deltaTime * 1000;
+		objForkLift.rigidbody.AddForce(-currentMovingVelocity.x, 0, -currentMovingVelocity.z);
+		tempVector = Vector3.zero;
+		if (Input.GetKey("w")) {
+			tempVector = objForkLift.transform.forward;
+		}
+		if (Input.GetKey("s")) {
+			tempVector = objForkLift.transform.forward * -1;
+		}
+		objForkLift.rigidbody.AddForce(tempVector * moveSpeedMax * Time.deltaTime);
+		
+		tempVector2 = objForkLift.transform.eulerAngles;
+		if (Input.GetKey("a")) {
+			tempVector2.y -= 90 * Time.deltaTime;
+		}
+		if (Input.GetKey("d")) {
+			tempVector2.y += 90 * Time.deltaTime;
+		}
+		objForkLift.transform.eulerAngles = new Vector3(0, tempVector2.y, 0);
+		
+		transform.position = objForkLift.transform.position;
+		transform.rotation = objForkLift.transform.rotation;
+		rigidbody.velocity = Vector3.zero;
+    }
     
     void FindAIInput () {  
 		// friendly stop at door behaviour
@@ -1058,6 +1308,42 @@ public partial class AIScript : MonoBehaviour {
 		}
     }
     
+    void ProcessAnimation () {
+		// the range of frames of the current state
+		float animationMin = standAnimationMin;
+		float animationMax = standAnimationMax;
+		if (currentFrame == frameWalk) {
+			animationMin = walkAnimationMin;
+			animationMax = walkAnimationMax;
+		}
+		if (currentFrame == frameMelee) {
+			animationMin = meleeAnimationMin;
+			animationMax = meleeAnimationMax;
+		}
+		// a new state starts at its first frame
+		if (frameNumber < animationMin || frameNumber > animationMax) {
+			frameNumber = animationMin;
+			animationTime = 0;
+		}
+		animationTime += Time.deltaTime * animationFrameRate;
+		if (animationTime >= 1) {
+			animationTime -= 1;
+			frameNumber++;
+			if (frameNumber > animationMax) {
+				// a melee plays once and then returns to standing
+				if (currentFrame == frameMelee) {
+					currentFrame = frameStand;
+					animationMin = standAnimationMin;
+				}
+				frameNumber = animationMin;
+			}
+		}
+		// frames count from 1, left to right and top to bottom over the sheet; the offset is
+		// measured from the bottom left
+		spriteSheetCount = new Vector2((frameNumber - 1) % spriteSheetTotalRow, Mathf.Floor((frameNumber - 1) / spriteSheetTotalRow));
+		spriteSheetOffset = new Vector2(spriteSheetCount.x / spriteSheetTotalRow, 1 - (spriteSheetCount.y + 1) / spriteSheetTotalHigh);
+    }
+    
     void AIDeath () {
 		// death sound
 		if (largePar == true) {
@@ -1321,6 +1607,22 @@ public partial class AIScript : MonoBehaviour {
 		}
     }
     
+    void HandleCamera () {
+		// follows the player from its starting height; after getting in or out of a forklift it
+		// blends over from where it was for about a second
+		tempVector = new Vector3(transform.position.x, storeCameraYpos, transform.position.z);
+		if (cameraTransitionAmount < 1) {
+			cameraTransitionAmount = Mathf.Min (cameraTransitionAmount + Time.deltaTime, 1);
+			tempVector = Vector3.Lerp(cameraTransitionFrom, tempVector, cameraTransitionAmount);
+		}
+		// the shake swings the camera to and fro and dies away
+		ptrScriptVariable.cameraShake = Mathf.Max (ptrScriptVariable.cameraShake - Time.deltaTime * 2, 0);
+		ptrScriptVariable.cameraShakeReal = Mathf.Lerp (ptrScriptVariable.cameraShakeReal, ptrScriptVariable.cameraShake, Time.deltaTime * 15);
+		ptrScriptVariable.cameraShakeAngle += 180;
+		tempVector += Quaternion.AngleAxis(ptrScriptVariable.cameraShakeAngle, Vector3.up) * new Vector3(0, 0, ptrScriptVariable.cameraShakeReal);
+		cameraObject.transform.position = tempVector;
+    }
+    
     void HandleAIBullets () {
 		// Clip size is refilled on every call, so AI shooters never run dry. Their rate of fire is
 		// limited only by shotDelay.
@@ -1571,6 +1873,17 @@ public partial class AIScript : MonoBehaviour {
 				}  
 			}
         }
+    }
+    
+    void CreateBullet () {
+		objBullet = (GameObject)Instantiate(playerBulletToSpawn, createPosition, Quaternion.LookRotation(tempVector));
+		ptrScriptBullet = (BulletScript)objBullet.GetComponent(typeof(BulletScript));
+		// randomBulletSpeed spreads the speed that much either way in total
+		ptrScriptBullet.speed *= 1 + (Random.value * randomBulletSpeed - randomBulletSpeed * 0.5f);
+		if (muzzleFlashLight != null) {
+			muzzleFlashLight.active = true;
+			muzzleFlashTimeOn = 0.05f;
+		}
     }
     
     void OnCollisionStay (Collision Other) {

@@ -91,4 +91,23 @@ public partial class AlienGunkScript : MonoBehaviour {
 			}
 		}
 	}
+	
+	// A hatched patch releases its aliens, a killed one bursts; with the player gone it only
+	// disappears.
+	void removeMe () {
+		if (ptrScriptAIplayer != null) {
+			if (timeBeforeHatchingMax > 0 && timeBeforeHatching <= 0 && health > 0) {
+				for (i = 0; i < spawnAlienEggNumber; i++) {
+					Instantiate(ptrScriptAIplayer.ptrScriptVariable.objSpawnAlienInEgg, transform.position, Quaternion.identity);
+				}
+			}else if (health <= 0) {
+				if (blueGunk) {
+					Instantiate(ptrScriptAIplayer.ptrScriptVariable.parAlienExplodeBlue, transform.position, Quaternion.identity);
+				}else{
+					Instantiate(ptrScriptAIplayer.ptrScriptVariable.parAlienExplodeSmall, transform.position, Quaternion.identity);
+				}
+			}
+		}
+		Destroy(gameObject);
+	}
 }

@@ -36,4 +36,11 @@ public partial class BulletEmitScript : MonoBehaviour {
 			}
 		}
 	}
+	
+	// Fires along the emitter's forward, turned by up to half of randomRotation either way.
+	void CreateBullet () {
+		createPosition = transform.position;
+		rotationVector = Quaternion.AngleAxis(Random.value * randomRotation - randomRotation * 0.5f, Vector3.up) * transform.forward;
+		Instantiate(bulletToSpawn, createPosition, Quaternion.LookRotation(rotationVector));
+	}
 }

@@ -13,7 +13,7 @@ public class DamageTriggerScript : MonoBehaviour {
 	GrenadeScript ptrScriptGrenade;
 	
 	public float damage;
-	float totalTriggerKills = 1;
+	float totalTriggerKills = 0;
 	GameObject playerObject;
 	AIScript ptrScriptAIplayer;
 	

@@ -1656,6 +1656,58 @@ public class GUIScript : MonoBehaviour
 		GUI.EndGroup();
 	}
 	
+	/// <summary>
+	/// Draws one screen by state: the full-screen menus first, else the in-game display with the
+	/// pause overlay or the upgrade shop over it.
+	/// </summary>
+	void OnGUI ()
+	{
+		if (guiStartupState)
+		{
+			GUIstartup();
+		}
+		else if (highscoreSubmitDisplayState)
+		{
+			GUIhighscoreSubmit();
+		}
+		else if (guiStartState)
+		{
+			GUIstart();
+		}
+		else if (guiAwardState)
+		{
+			GUIaward();
+		}
+		else if (guiStatState)
+		{
+			GUIstats();
+		}
+		else if (guiCreditsState)
+		{
+			GUIcredits();
+		}
+		else if (guiInstructionState)
+		{
+			GUIinstruction();
+		}
+		else if (guiInstruction2State)
+		{
+			GUIinstructionA();
+		}
+		else
+		{
+			GUIinGame();
+			if (pauseState)
+			{
+				GUIpause();
+			}
+			else if (upgradeMenuDisplay)
+			{
+				GUIupgrade();
+			}
+		}
+	}
+	
 	// Update is called once per frame
 	void Update ()
 	{
@@ -1702,9 +1754,13 @@ public class GUIScript : MonoBehaviour
 			}
 		}
 
-		// "p" also falls through to this check in the same frame, so during play a single press
-		// both pauses and opens the instructions. A second press clears both.
-		if (Input.GetKeyDown("escape") || Input.GetKeyDown("p"))
+		// "u" opens and closes the upgrade shop.
+		if (Input.GetKeyDown("u"))
+		{
+			upgradeMenuDisplay = !upgradeMenuDisplay;
+		}
+
+		if (Input.GetKeyDown("escape"))
 		{
 			if (ptrScriptVariable.missionComplete == false &&
 				ptrScriptVariable.gameStartState == true)
@@ -1750,6 +1806,20 @@ public class GUIScript : MonoBehaviour
 					}
 				}
 			}
+		}
+		
+		// The game stands still while a full screen shows or before it has begun, and time stops
+		// while frozen, paused or in the shop.
+		ptrScriptVariable.gameFreezeState = guiStartupState || highscoreSubmitDisplayState || guiStartState ||
+			guiAwardState || guiStatState || guiCreditsState || guiInstructionState || guiInstruction2State ||
+			ptrScriptVariable.gameStartState == false;
+		if (ptrScriptVariable.gameFreezeState || pauseState || upgradeMenuDisplay)
+		{
+			Time.timeScale = 0;
+		}
+		else
+		{
+			Time.timeScale = 1;
 		}
 	}
 }

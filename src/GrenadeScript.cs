@@ -62,4 +62,12 @@ public partial class GrenadeScript : MonoBehaviour {
 			}
 		}
 	}
+	
+	private void removeMe()
+	{
+		Instantiate(ptrScriptAIplayer.ptrScriptVariable.parMortarExplode, transform.position, Quaternion.identity);
+		Instantiate(ptrScriptAIplayer.ptrScriptVariable.objPlayerDamageTriggerLarge, transform.position, Quaternion.identity);
+		Instantiate(ptrScriptAIplayer.ptrScriptVariable.sndExplosion, transform.position, transform.rotation);
+		Destroy(gameObject);
+	}
 }

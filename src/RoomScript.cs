@@ -13,7 +13,7 @@ public class RoomScript : MonoBehaviour {
 	
 	////////////
 	
-	public GameObject[] objRoomSpawnPositions = new GameObject[10];
+	public GameObject[] objRoomSpawnPositions = new GameObject[17];
 	public GameObject[] objCrateWeaponSpawnPositions = new GameObject[17];
 	public GameObject[] objCivillianSpawnPositions = new GameObject[17];
 	

@@ -174,6 +174,122 @@ public partial class SpawnMasterScript : MonoBehaviour
 		
 		
 	}
+	
+	
+	// fills the counters that HandleSpawning spends
+	void HandleSpawnCalculation ()
+	{
+		if (ptrScriptVariable.isSurvivalMode)
+		{
+			// the next wave comes timeBreak seconds after the last one is spent and dead
+			if (aliensToSpawn <= 0 && alienAgileToSpawn <= 0 && alienStrongToSpawn <= 0 && ptrScriptVariable.enemyCount <= 0)
+			{
+				timeToSpawnSurvivalWave -= Time.deltaTime;
+				if (timeToSpawnSurvivalWave <= 0)
+				{
+					timeToSpawnSurvivalWave = timeBreak;
+					ptrScriptVariable.survivalLevelDifficulty += 1;
+					
+					// wave sizes as GUIScript's level-skip button counts them
+					tempValue = ptrScriptVariable.survivalLevelDifficulty;
+					if (tempValue >= 20)
+					{
+						aliensToSpawn = 5 + tempValue*2 + (tempValue-19)*4;
+					}
+					else
+					{
+						aliensToSpawn = 5 + tempValue*3;
+					}
+					if (tempValue >= 8)
+					{
+						alienStrongToSpawn = 4 + (tempValue-7)*3;
+					}
+					if (tempValue >= 15)
+					{
+						for (k = (int)(1 + (tempValue-14)*0.25f); k > 0; k--)
+						{
+							spawnAtWeaponPosition(objSpawnAlienHatcher);
+						}
+					}
+					
+					spawnCrates();
+					if (ptrScriptVariable.friendliesAlive < 2)
+					{
+						FindRandomFriendlySpawnPosition();
+						if (objSpawnWeaponPosStore[i] != null)
+						{
+							objTemp = new GameObject[] {ptrScriptVariable.objFriendlyMachineGun, ptrScriptVariable.objFriendlyShotgun,
+								ptrScriptVariable.objFriendlySniper}[(int)Mathf.Min(Random.value * 3, 2)];
+							Instantiate(objTemp, objSpawnWeaponPosStore[i].transform.position, Quaternion.identity);
+						}
+					}
+				}
+			}
+		}
+		// exterminate mode spawns only while its spawning time lasts, and counts it down to exactly 0
+		else if (ptrScriptVariable.gameMode != ptrScriptVariable.isMissionExterminateMode || ptrScriptVariable.timeSpawning > 0)
+		{
+			if (ptrScriptVariable.gameMode == ptrScriptVariable.isMissionExterminateMode)
+			{
+				ptrScriptVariable.timeSpawning = Mathf.Max(ptrScriptVariable.timeSpawning - Time.deltaTime, 0);
+			}
+			if (ptrScriptVariable.alienSpawnState)
+			{
+				timeSinceLastSpawn += Time.deltaTime;
+				if (timeSinceLastSpawn >= timeToSpawn)
+				{
+					timeSinceLastSpawn = 0;
+					aliensToSpawn += aliensToSpawnIncrement * ptrScriptVariable.currentRoomDifficulty;
+				}
+			}
+			if (ptrScriptVariable.hordeSpawnState)
+			{
+				timeSinceLastHordeSpawn += Time.deltaTime;
+				if (timeSinceLastHordeSpawn >= timeToSpawnHorde)
+				{
+					timeSinceLastHordeSpawn = 0;
+					alienAgileToSpawn += hordeToSpawnIncrement * hordeSizeMultiplier;
+				}
+			}
+		}
+		
+		// set when a civilian is saved
+		if (ptrScriptVariable.levelUpWithCratesState)
+		{
+			ptrScriptVariable.levelUpWithCratesState = false;
+			spawnCrates();
+		}
+	}
+	
+	// a random weapon pickup, a medkit and a random ammo crate, each at its own crate position
+	void spawnCrates ()
+	{
+		spawnAtWeaponPosition(new GameObject[] {ptrScriptVariable.objPickupWeaponMachineGun, ptrScriptVariable.objPickupWeaponShotgun,
+			ptrScriptVariable.objPickupWeaponFlameThrower, ptrScriptVariable.objPickupWeaponSniper}[(int)Mathf.Min(Random.value * 4, 3)]);
+		spawnAtWeaponPosition(ptrScriptVariable.objPickupWeaponHealth);
+		spawnAtWeaponPosition(new GameObject[] {ptrScriptVariable.ammoCollectShortBurst, ptrScriptVariable.ammoCollectRifle,
+			ptrScriptVariable.ammoCollectShotgun, ptrScriptVariable.ammoCollectSniper}[(int)Mathf.Min(Random.value * 4, 3)]);
+		ptrScriptVariable.GUIweaponDropState = 1;
+	}
+	
+	void spawnAtWeaponPosition (GameObject objToSpawn)
+	{
+		FindRandomWeaponPosition();
+		if (objSpawnWeaponPosStore[i] != null)
+		{
+			Instantiate(objToSpawn, objSpawnWeaponPosStore[i].transform.position, Quaternion.identity);
+		}
+	}
+	
+	void spawnCivillian ()
+	{
+		FindRandomCivillianPosition();
+		if (objSpawnCivillianPosStore[i] != null)
+		{
+			Instantiate(ptrScriptVariable.objCivillian, objSpawnCivillianPosStore[i].transform.position, Quaternion.identity);
+			ptrScriptVariable.spawnCivs += 1;
+		}
+	}
 
 
     /// <summary>
@@ -370,12 +486,11 @@ public partial class SpawnMasterScript : MonoBehaviour
 		// One roll per spawn decides the type; thresholds below give about a 50% share to regular
 		// aliens and only 1% or 1.5% to strong ones.
 		tempValue = Random.value;
+		objSpawnOnTime = objSpawnAlien;
 
 		//if all spawn types are allowed
 		if(alienAgileToSpawn > 0 && aliensToSpawn > 0 && alienStrongToSpawn > 0)
 		{
-		// Regular aliens only decrement their counter and do not assign objSpawnOnTime, so the
-		// Instantiate below reuses whatever prefab was set last.
 		if(tempValue > 0.5f)
 		{
 		aliensToSpawn -=1f;

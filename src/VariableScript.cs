@@ -180,7 +180,7 @@ public class VariableScript : MonoBehaviour{
 	/// Update copies room spawn slots into these arrays by index. Slots the room leaves null keep
 	/// whatever the previous room put there.
 	/// </summary>
-	public GameObject[] objSpawnPositions = new GameObject[10];
+	public GameObject[] objSpawnPositions = new GameObject[17];
 	public GameObject[] objCrateSpawnPositions = new GameObject[17];
 	public GameObject[] objCivillianSpawnPositions = new GameObject[17];
 	
