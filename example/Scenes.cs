@@ -138,6 +138,7 @@ public static class Scenes
 		player.tag = "Player";
 		AIScript ai = Character(player, 2500, 5000, 0, 0.4f);
 		ai.isFriendly = true;
+		ai.thisIsPlayer = true;
 		ai.objVariable = variables;
 		ai.muzzleFlashLight = Child(player, "MuzzleFlash");
 		ai.muzzleFlashLight.AddComponent<Light>();
@@ -233,7 +234,8 @@ public static class Scenes
 		AIScript civillian = Friendly("Civillian", 0, 0, 0);
 		civillian.isCivillian = true;
 		civillian.friendlyShootBullets = false;
-		civillian.seekPlayerOnProximity = 3;
+		// a waiting friendly is found beyond the 5 melee ranges where friendlies stop near the player
+		civillian.seekPlayerOnProximity = 5;
 		civillian.healthMax = 200;
 		v.objCivillian = Engine.Prefab(civillian.gameObject);
 
@@ -276,7 +278,8 @@ public static class Scenes
 		}
 		SpawnScript spawnScript = Make("SpawnScript", 0, 22).AddComponent<SpawnScript>();
 		spawnScript.objSpawnOnTime = spawner.objSpawnAlien;
-		spawnScript.objRoom = room;
+		// in the survival levels its room is a side room that the player never enters
+		spawnScript.objRoom = level <= 2 ? Make("SideRoom", 0, 40) : room;
 		spawnScript.enemiesToSpawn = 2;
 		spawnScript.spawnInterval = 8;
 
@@ -329,9 +332,9 @@ public static class Scenes
 		}
 		if (level == 4)
 		{
-			Friendly("Survivor", 10, 10, 0).seekPlayerOnProximity = 4;
-			Friendly("Survivor", -12, 6, 1).seekPlayerOnProximity = 4;
-			Friendly("Survivor", 4, -14, 2).seekPlayerOnProximity = 4;
+			Friendly("Survivor", 10, 10, 0).seekPlayerOnProximity = 6;
+			Friendly("Survivor", -12, 6, 1).seekPlayerOnProximity = 6;
+			Friendly("Survivor", 4, -14, 2).seekPlayerOnProximity = 6;
 		}
 		if (level == 5)
 		{

@@ -1,0 +1,96 @@
+using UnityEngine;
+using Xunit;
+
+public class CombatTests : GameTest
+{
+	[Fact]
+	public void MoveAndAim_WalksFacesTheMouseAndSprintsWhileStaminaLasts()
+	{
+		Begin(1);
+		Run("at:512,100 50* d");
+		float walked = Player.transform.position.x;
+		Assert.True(walked > 3, "walked " + walked);
+		Assert.True(Player.transform.forward.z > 0.99f);
+		Assert.Contains("texStaminaBar", Run("50* d left_shift show"));
+		Assert.True(Player.transform.position.x - walked > walked * 1.3f);
+		Run("250* d left_shift");
+		float tired = Player.transform.position.x;
+		Run("50* d left_shift");
+		Assert.True(Player.transform.position.x - tired < walked * 1.1f, "sprinted without stamina");
+	}
+
+	[Fact]
+	public void PrimaryWeapons_FireReloadAndSwitch()
+	{
+		Begin(1);
+		Assert.Contains("\"29 / \"", Run("mouse0 show"));
+		RunUntil("mouse0", () => Player.reloadDelay > 0, 300);
+		Assert.Contains("%\"", Run("show"));
+		Assert.Contains("\"30 / \"", Run("100*\nshow"));
+		WalkTo(8, 8, 1);
+		Assert.Contains("texWeaponMachineGun", Run("show"));
+		Assert.Contains("\"24 / 500\"", Run("show"));
+		Run("25* mouse0");
+		Assert.Contains("\"24 / 495\"", Run("r\n60*\nshow"));
+		Assert.Contains("texWeaponSemiAuto", Run("q show"));
+		Assert.Contains("texWeaponMachineGun", Run("\nq show"));
+	}
+
+	[Fact]
+	public void SecondaryWeapons_SwitchLayAndExplodeKillingAliens()
+	{
+		Begin(1);
+		Assert.Contains("texWeaponLandMine", Run("e show"));
+		Assert.Contains("texWeaponRemoteMine", Run("\ne show"));
+		Assert.Contains("label 353,725 300x40 \"1\"", Run("mouse1 show"));
+		Run("150* d");
+		AIScript alien = Spawn(Spawner.objSpawnAlien, 0.5f, 1);
+		Run("5*\nleft_ctrl\n5*");
+		Assert.True(alien == null);
+		Assert.Equal(1, Vars.statLargestSingleExplosionKills);
+		Assert.Equal(1, Vars.currentScore);
+	}
+
+	[Fact]
+	public void HitsAndKills_ScoreEggsAndDrums()
+	{
+		Begin(1);
+		AIScript alien = Spawn(Spawner.objSpawnAlien, 4, 0);
+		RunUntil("mouse0", () => alien == null, 200);
+		Run("");
+		Assert.Equal(1, Vars.currentScore);
+		Assert.True(Vars.money >= 2);
+		Assert.Equal(1, Vars.statGrandTotalEnemyKills);
+		GameObject egg = (GameObject)Object.Instantiate(Vars.objAlienEggTimed, new Vector3(4, 0, 0), Quaternion.identity);
+		RunUntil("mouse0", () => egg == null, 200);
+		Assert.Equal(1, Vars.statGrandTotalEggKills);
+		RunUntil("at:704,192 mouse0", () => Find("MetalDrum") == null, 200);
+		Run("");
+		Assert.Equal(1, Count("parMortarExplodeSmall"));
+	}
+
+	[Fact]
+	public void Aliens_MeleeThePlayerAndHatchersLayEggsThatHatch()
+	{
+		Begin(1);
+		Spawn(Spawner.objSpawnAlien, 2, 0);
+		Assert.Contains("\"97\"", Run("100*\nshow"));
+		Assert.True(Vars.cameraShake > 0);
+		Spawn(Spawner.objSpawnAlienHatcher, 0, 14);
+		RunUntil("", () => Count("AlienEgg") > 0, 1000);
+		RunUntil("", () => Count("AlienSmall") > 0, 400);
+	}
+
+	[Fact]
+	public void Friendlies_FollowStopNearAndShootEnemies()
+	{
+		Begin(1);
+		AIScript friendly = Spawn(Vars.objFriendlyMachineGun, 8, 0);
+		Run("150*");
+		float distance = Vector3.Distance(friendly.transform.position, Player.transform.position);
+		Assert.True(distance < 5 && distance > 1, "friendly at " + distance);
+		AIScript alien = Spawn(Spawner.objSpawnAlien, 8, 8);
+		RunUntil("", () => alien == null, 300);
+		Assert.Equal(1, Vars.statGrandTotalEnemyKills);
+	}
+}
