@@ -55,11 +55,11 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	/// <summary>Loads the level and clicks Start, New Game, Next and Begin, aiming right.</summary>
+	/// <summary>Loads the level, clicks Start, New Game, Next and Begin, aiming right, and plays past the first frames' invincibility.</summary>
 	protected static void Begin(int level)
 	{
 		Engine.LoadLevel(level);
-		Run("at:700,384 click:730,625\nclick:730,625\nclick:600,110\nclick:600,110\n\n");
+		Run("at:700,384 click:730,625\nclick:730,625\nclick:600,110\nclick:600,110\n5*");
 	}
 
 	/// <summary>Walks with WSAD (and the held extras) until the player is within reach of x, z on both axes.</summary>
