@@ -319,7 +319,7 @@ public static class Scenes
 		Pickup("MachineGunCrate", 8, 8, c => c.isMachineGun = true);
 		Pickup("AmmoCrate", -8, -8, c => { });
 		GameObject blink = Make("BlinkingLight", 3, 10);
-		blink.AddComponent<Renderer>();
+		blink.AddComponent<Renderer>().enabled = false;
 		blink.AddComponent<LightBlinkScript>();
 		GameObject music = Make("Music", 0, 0);
 		music.AddComponent<AudioSource>().loop = true;
