@@ -37,18 +37,25 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
-	public void SecondaryWeapons_SwitchLayAndExplodeKillingAliens()
+	public void SecondaryWeapons_MortarLandMineAndRemoteExplodeKillingAliens()
 	{
 		Begin(1);
+		AIScript alien = Spawn(Spawner.objSpawnAlien, 5, 0);
+		Run("5*\nmouse1\n60*");
+		Assert.True(alien == null);
 		Assert.Contains("texWeaponLandMine", Run("e show"));
-		Assert.Contains("texWeaponRemoteMine", Run("\ne show"));
-		Assert.Contains("label 353,725 300x40 \"1\"", Run("mouse1 show"));
+		Assert.Contains("label 353,725 300x40 \"3\"", Run("\nmouse1 show"));
+		Run("100* d");
+		alien = Spawn(Spawner.objSpawnAlien, -3, 0);
+		RunUntil("", () => alien == null, 200);
+		Assert.Contains("texWeaponRemoteMine", Run("e show"));
+		Assert.Contains("label 353,725 300x40 \"1\"", Run("\nmouse1 show"));
 		Run("150* d");
-		AIScript alien = Spawn(Spawner.objSpawnAlien, 0.5f, 1);
+		alien = Spawn(Spawner.objSpawnAlien, Find("RemoteMine").transform.position.x, 1);
 		Run("5*\nleft_ctrl\n5*");
 		Assert.True(alien == null);
 		Assert.Equal(1, Vars.statLargestSingleExplosionKills);
-		Assert.Equal(1, Vars.currentScore);
+		Assert.Equal(3, Vars.currentScore);
 	}
 
 	[Fact]
