@@ -49,11 +49,10 @@ namespace UnityEngine
 		public float minEnergy, maxEnergy;
 	}
 
-	/// <summary>A sound plays for its clip's length (or on and on when it loops).</summary>
+	/// <summary>A sound starts when its object wakes and plays for its clip's length (or on and on when it loops).</summary>
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1;
-		public bool playOnAwake = true;
 		public bool loop;
 		public float length = 1;
 		bool playing;
@@ -93,13 +92,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Moves its object by its velocity each physics step; a force changes the velocity by force / mass x frame time.</summary>
+	/// <summary>Moves its object by its velocity each physics step; a force changes the velocity by force x frame time (every body has mass 1).</summary>
 	public class Rigidbody : Component
 	{
-		public float mass = 1;
 		public Vector3 velocity;
 
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
+		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; }
 
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 

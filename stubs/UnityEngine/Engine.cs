@@ -23,7 +23,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		/// <summary>Seconds of game time in one frame at timeScale 1.</summary>
-		public static float frameTime = 0.02f;
+		const float frameTime = 0.02f;
 		public static int loadedLevel { get; private set; } = -1;
 
 		static Dictionary<int, Action> scenes = new Dictionary<int, Action>();
@@ -192,7 +192,7 @@ namespace UnityEngine
 					mb.awoken = true;
 					Call(mb, "Awake", new object[0]);
 				}
-				if (c is AudioSource a && a.playOnAwake && !a.isPlaying) a.Play();
+				if (c is AudioSource a && !a.isPlaying) a.Play();
 			}
 		}
 

@@ -37,8 +37,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other && this == other; }
 
 		public override int GetHashCode() { return base.GetHashCode(); }
-
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object
