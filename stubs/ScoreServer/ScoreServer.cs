@@ -21,7 +21,6 @@ namespace ScoreServer
 	{
 		// Must match HighScoreScript.secretKey in the game.
 		const string secretKey = "YOUR_SECRET_KEY";
-		const string menuTable = "dl_evaccity1";
 
 		static readonly object tablesLock = new object();
 		static readonly Dictionary<string, List<KeyValuePair<string, int>>> tables = new Dictionary<string, List<KeyValuePair<string, int>>>();
@@ -41,7 +40,7 @@ namespace ScoreServer
 
 			app.MapGet("/games/highscores/addscore.php", (HttpRequest req) => AddScore(req));
 			app.MapGet("/games/highscores/topten_and_myranking.php", (HttpRequest req) => TopTen(req.Query["table"].ToString(), req.Query["score"].ToString()));
-			app.MapGet("/menu/topten_and_myranking.php", (HttpRequest req) => TopTen(menuTable, req.Query["score"].ToString()));
+			app.MapGet("/menu/topten_and_myranking.php", (HttpRequest req) => TopTen(null, req.Query["score"].ToString()));
 
 			app.Start();
 			return app;
@@ -71,6 +70,7 @@ namespace ScoreServer
 			return Results.Text("OK", "text/plain");
 		}
 
+		// The menu's page (no table) lists the scores of every table together.
 		static IResult TopTen(string table, string scoreText)
 		{
 			int score;
@@ -80,8 +80,12 @@ namespace ScoreServer
 			int ranking = 1;
 			lock (tablesLock)
 			{
-				List<KeyValuePair<string, int>> entries;
-				if (!tables.TryGetValue(table, out entries) || entries.Count == 0)
+				List<KeyValuePair<string, int>> entries = null;
+				if (table == null)
+				{
+					entries = tables.Values.SelectMany(t => t).ToList();
+				}
+				if ((table != null && !tables.TryGetValue(table, out entries)) || entries.Count == 0)
 				{
 					sb.Append("No scores yet\n");
 				}
