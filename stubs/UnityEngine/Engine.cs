@@ -137,7 +137,6 @@ namespace UnityEngine
 						f.SetValue(c, copy);
 					}
 					else if (value is HashSet<Collider>) f.SetValue(c, new HashSet<Collider>());
-					else if (value is Dictionary<string, Vector2> d) f.SetValue(c, new Dictionary<string, Vector2>(d));
 				}
 			}
 		}
