@@ -285,8 +285,8 @@ public static class Scenes
 
 		// things in the room
 		DoorScript door = Make("Door", 0, -12).AddComponent<DoorScript>();
-		door.objDoorA = Make("DoorA", -0.5f, -12);
-		door.objDoorB = Make("DoorB", 0.5f, -12);
+		door.objDoorA = Make("DoorA", 0.5f, -12);
+		door.objDoorB = Make("DoorB", -0.5f, -12);
 		Solid(door.objDoorA, 0.5f, false);
 		Solid(door.objDoorB, 0.5f, false);
 		GameObject forklift = Make("ForkLift", -4, 0);
@@ -298,6 +298,7 @@ public static class Scenes
 		forkliftScript.parDamage2 = Child(forklift, "ForkLiftSmoke2");
 		forkliftScript.parDamage2.AddComponent<ParticleEmitter>();
 		Solid(forklift, 1, true);
+		forklift.rigidbody.drag = 2;
 		GameObject geyser = Make("SteamGeyser", 8, -6);
 		GameObject steam = Child(geyser, "Steam");
 		steam.transform.eulerAngles = new Vector3(0, 90, 0);
@@ -332,9 +333,13 @@ public static class Scenes
 		}
 		if (level == 4)
 		{
-			Friendly("Survivor", 10, 10, 0).seekPlayerOnProximity = 6;
-			Friendly("Survivor", -12, 6, 1).seekPlayerOnProximity = 6;
-			Friendly("Survivor", 4, -14, 2).seekPlayerOnProximity = 6;
+			AIScript survivorA = Friendly("Survivor", 10, 10, 0);
+			AIScript survivorB = Friendly("Survivor", -12, 6, 1);
+			AIScript survivorC = Friendly("Survivor", 4, -14, 2);
+			survivorA.seekPlayerOnProximity = survivorB.seekPlayerOnProximity = survivorC.seekPlayerOnProximity = 6;
+			// two of them are the player's companions, for whom doors open too
+			ai.objFriendly1 = survivorA.gameObject;
+			ai.objFriendly2 = survivorB.gameObject;
 		}
 		if (level == 5)
 		{

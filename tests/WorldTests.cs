@@ -35,9 +35,14 @@ public class WorldTests : GameTest
 		Assert.True(forklift.transform.forward.x > 0.9f);
 		Spawn(Spawner.objSpawnAlien, forklift.transform.position.x + 4, forklift.transform.position.z);
 		Run("10*");
-		RunUntil("w", () => Vars.statForkLiftKillCount == 1, 200);
-		Run("f");
+		RunUntil("w", () => Vars.statForkLiftKillCount > 0, 200);
+		Run("w\nf");
+		Assert.Equal(1, Vars.statForkLiftKillCount);
 		Assert.True(Player.objForkLift == null);
+		Run("100*");
+		Vector3 rest = forklift.transform.position;
+		Run("50*");
+		Assert.True(Vector3.Distance(rest, forklift.transform.position) < 0.1f, "the forklift slid on");
 		ForkLiftScript script = (ForkLiftScript)forklift.GetComponent(typeof(ForkLiftScript));
 		script.health = 20;
 		Run("");
@@ -51,17 +56,18 @@ public class WorldTests : GameTest
 	[Fact]
 	public void Doors_OpenForThePlayerAndCompanionsAndClose()
 	{
-		Begin(1);
-		GameObject doorA = Find("DoorA");
+		Begin(4);
+		GameObject doorA = Find("DoorA"), doorB = Find("DoorB");
 		WalkTo(0, -9, 0.5f);
 		Run("20*");
-		Assert.Equal(0.5f, doorA.transform.position.x, 2);
+		Assert.Equal(1.5f, doorA.transform.position.x, 2);
+		Assert.Equal(-1.5f, doorB.transform.position.x, 2);
 		Assert.True(Player.doorState);
 		WalkTo(0, 0, 0.5f);
 		Run("20*");
-		Assert.Equal(-0.5f, doorA.transform.position.x, 2);
-		Player.objFriendly1 = Spawn(Vars.objFriendlyShotgun, 0, -15).gameObject;
-		RunUntil("", () => doorA.transform.position.x > 0.45f, 60);
+		Assert.Equal(0.5f, doorA.transform.position.x, 2);
+		Player.objFriendly1.transform.position = new Vector3(0, 0, -10.5f);
+		RunUntil("", () => doorA.transform.position.x > 1.45f, 60);
 	}
 
 	[Fact]
@@ -108,5 +114,6 @@ public class WorldTests : GameTest
 		bool on = light.enabled;
 		Run("60*");
 		Assert.NotEqual(on, light.enabled);
+		Assert.Null(Find("sndWeaponSemiAutoFire"));
 	}
 }

@@ -92,10 +92,11 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Moves its object by its velocity each physics step; a force changes the velocity by force x frame time (every body has mass 1).</summary>
+	/// <summary>Each physics step drag takes drag x frame time of its velocity, then it moves its object by its velocity; a force changes the velocity by force x frame time (every body has mass 1).</summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
+		public float drag;
 
 		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; }
 

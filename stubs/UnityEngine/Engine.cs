@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the host part, used by the example and the tests. It keeps the
 // registered scenes, the objects of the loaded scene, and runs one frame at a time: pending Awake,
-// Start, Update, a physics step, OnGUI, destroys, and a pending level load. Render prints what the
+// Start, a physics step, Update, OnGUI, destroys, and a pending level load. Render prints what the
 // screen of the last frame shows.
 using System;
 using System.Collections.Generic;
@@ -108,7 +108,8 @@ namespace UnityEngine
 				Component cc = (Component)c.CloneFields();
 				map[c] = cc;
 				copy.Attach(cc);
-				if (cc is MonoBehaviour mb) mb.awoken = mb.started = false;
+				if (cc is Behaviour b) b.awoken = false;
+				if (cc is MonoBehaviour mb) mb.started = false;
 			}
 			copy.transform.children = new List<Transform>();
 			foreach (Transform child in original.transform.children)
@@ -186,12 +187,12 @@ namespace UnityEngine
 			if (!Live(go)) return;
 			foreach (Component c in go.components.ToList())
 			{
-				if (c is MonoBehaviour mb && !mb.awoken)
+				if (c is Behaviour b && !b.awoken)
 				{
-					mb.awoken = true;
-					Call(mb, "Awake", new object[0]);
+					b.awoken = true;
+					if (b is MonoBehaviour mb) Call(mb, "Awake", new object[0]);
+					if (b is AudioSource a) a.Play();
 				}
-				if (c is AudioSource a && !a.isPlaying) a.Play();
 			}
 		}
 
@@ -216,6 +217,7 @@ namespace UnityEngine
 					}
 				}
 			}
+			if (Time.timeScale > 0) PhysicsStep();
 			foreach (GameObject go in frame)
 			{
 				if (!Live(go)) continue;
@@ -224,7 +226,6 @@ namespace UnityEngine
 					if (c is MonoBehaviour mb && mb.started && mb.enabled && !mb.destroyed) Call(mb, "Update", new object[0]);
 				}
 			}
-			if (Time.timeScale > 0) PhysicsStep();
 			GUI.BeginFrame();
 			foreach (GameObject go in sceneObjects.ToList())
 			{
@@ -251,16 +252,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Bodies move by their velocity; overlapping colliders send OnTriggerEnter to both sides,
-		/// or OnCollisionEnter and then OnCollisionStay when neither is a trigger and one has a
-		/// rigidbody. Ignored pairs are skipped.
+		/// Bodies are slowed by their drag and move by their velocity; overlapping colliders send
+		/// OnTriggerEnter to both sides, or OnCollisionEnter and then OnCollisionStay when neither
+		/// is a trigger and one has a rigidbody. Ignored pairs are skipped.
 		/// </summary>
 		static void PhysicsStep()
 		{
 			foreach (GameObject go in sceneObjects.ToList())
 			{
 				Rigidbody body = go.rigidbody;
-				if (Live(go) && body != null) go.transform.position += body.velocity * Time.deltaTime;
+				if (!Live(go) || body == null) continue;
+				body.velocity *= Mathf.Max(1 - body.drag * Time.deltaTime, 0);
+				go.transform.position += body.velocity * Time.deltaTime;
 			}
 			List<Collider> colliders = LiveColliders().ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();

@@ -141,12 +141,12 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
+		internal bool awoken;
 	}
 
 	/// <summary>Messages (Awake, Start, Update, OnGUI, collisions) are found by name, private ones too.</summary>
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken;
 		internal bool started;
 	}
 
