@@ -504,9 +504,9 @@ public partial class AIScript : MonoBehaviour {
 	}
 
 	void FindPlayerWeaponStats () {
-		// semi auto
-		reloadTimeShortBurst = 1.2f;
-		clipSizeShortBurstMax = 30;
+		// semi auto, as the shop sells it: 32 rounds plus 8 a clip level, 1.2 s less 0.2 s a reload level
+		reloadTimeShortBurst = 1.2f - 0.2f * ptrScriptVariable.semiAutoRifleReloadLevel;
+		clipSizeShortBurstMax = (int)(32 + 8 * ptrScriptVariable.semiAutoRifleClipSizeLevel);
 		
 		if (ptrScriptVariable.awardAdvancedSemiAuto == true) {
 			reloadTimeShortBurst = 0.6f;
@@ -1004,7 +1004,7 @@ public partial class AIScript : MonoBehaviour {
 				// A waiting character activates once the player comes near, or once it is hurt.
 				// Civilians ignore the damage trigger. The counters below change only once,
 				// because seekPlayerOnProximity is set to zero.
-				if (distanceToTarget <= seekPlayerOnProximity || (health < healthMax && isCivillian == false)) {
+				if (Vector3.Distance (playerObject.transform.position, transform.position) <= seekPlayerOnProximity || (health < healthMax && isCivillian == false)) {
 					
 					// save a survivor!
 					if (isFriendly == true && thisIsPlayer == false) {
@@ -1615,8 +1615,8 @@ public partial class AIScript : MonoBehaviour {
 			cameraTransitionAmount = Mathf.Min (cameraTransitionAmount + Time.deltaTime, 1);
 			tempVector = Vector3.Lerp(cameraTransitionFrom, tempVector, cameraTransitionAmount);
 		}
-		// the shake swings the camera to and fro and dies away
-		ptrScriptVariable.cameraShake = Mathf.Max (ptrScriptVariable.cameraShake - Time.deltaTime * 2, 0);
+		// the shake swings the camera to and fro by at most a unit and dies away
+		ptrScriptVariable.cameraShake = Mathf.Clamp (ptrScriptVariable.cameraShake - Time.deltaTime * 2, 0, 1);
 		ptrScriptVariable.cameraShakeReal = Mathf.Lerp (ptrScriptVariable.cameraShakeReal, ptrScriptVariable.cameraShake, Time.deltaTime * 15);
 		ptrScriptVariable.cameraShakeAngle += 180;
 		tempVector += Quaternion.AngleAxis(ptrScriptVariable.cameraShakeAngle, Vector3.up) * new Vector3(0, 0, ptrScriptVariable.cameraShakeReal);

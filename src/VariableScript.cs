@@ -776,8 +776,9 @@ public class VariableScript : MonoBehaviour{
 		statGrandTotalStrongSteamKills = PlayerPrefs.GetInt(saveGrandTotalStrongSteamKills);
 		highestScore = PlayerPrefs.GetInt(saveHighestScore);
 		
-		// Defaults to 100 percent, so the volume starts at 1.0 when nothing has been saved yet.
-		musicVolume = PlayerPrefs.GetInt(saveVolume, 100) * 0.01f;
+		// Defaults to 0 percent, the slider's top, so sounds play at full volume when nothing has
+		// been saved yet.
+		musicVolume = PlayerPrefs.GetInt(saveVolume, 0) * 0.01f;
 		
 	}
 	

@@ -23,10 +23,10 @@ public class CombatTests : GameTest
 	public void PrimaryWeapons_FireReloadAndSwitch()
 	{
 		Begin(1);
-		Assert.Contains("\"29 / \"", Run("mouse0 show"));
+		Assert.Contains("\"31 / \"", Run("mouse0 show"));
 		RunUntil("mouse0", () => Player.reloadDelay > 0, 300);
 		Assert.Contains("%\"", Run("show"));
-		Assert.Contains("\"30 / \"", Run("100*\nshow"));
+		Assert.Contains("\"32 / \"", Run("100*\nshow"));
 		WalkTo(8, 8, 1);
 		Assert.Contains("texWeaponMachineGun", Run("show"));
 		Assert.Contains("\"24 / 500\"", Run("show"));
@@ -83,6 +83,13 @@ public class CombatTests : GameTest
 		Spawn(Spawner.objSpawnAlien, 2, 0);
 		Assert.Contains("\"97\"", Run("100*\nshow"));
 		Assert.True(Vars.cameraShake > 0);
+		for (int i = 0; i < 4; i++) Spawn(Spawner.objSpawnAlienStrong, 2, i - 2);
+		for (int i = 0; i < 200; i++)
+		{
+			Vector3 swing = Find("Main Camera").transform.position - Player.transform.position;
+			Assert.True(new Vector3(swing.x, 0, swing.z).magnitude <= 1, "the camera swung " + swing);
+			Run("");
+		}
 		Spawn(Spawner.objSpawnAlienHatcher, 0, 14);
 		RunUntil("", () => Count("AlienEgg") > 0, 1000);
 		RunUntil("", () => Count("AlienSmall") > 0, 400);

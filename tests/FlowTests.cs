@@ -21,11 +21,12 @@ public class FlowTests : GameTest
 		Run("click:300,555\nclick:300,555\nclick:300,555\nclick:300,555\n");
 		Assert.Equal(310, Vars.money);
 		Assert.Equal(5, Vars.survivalLevelDifficulty);
-		Run("click:500,215\n");
+		Run("click:500,215\nclick:500,155\n");
 		Assert.True(Vars.shotgunPurchased);
-		Assert.Equal(60, Vars.money);
+		Assert.Equal(10, Vars.money);
 		Assert.Contains("texWeaponShotgun", Run("u\n\nshow"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("\"40 / \"", Run("q\nr\n100*\nshow"));
 	}
 
 	[Fact]

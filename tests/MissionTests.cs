@@ -26,6 +26,10 @@ public class MissionTests : GameTest
 	{
 		Begin(4);
 		Assert.Contains("label 18,11 300x40 \"3\"", Run("show"));
+		WalkTo(4, 4, 0.5f);
+		Spawn(Spawner.objSpawnAlien, 9, 10);
+		Run("5*");
+		Assert.Equal(3, Vars.survivorsRemaining);
 		float[] survivors = { 10, 10, -12, 6, 4, -14 };
 		for (int i = 0; i < 6; i += 2)
 		{

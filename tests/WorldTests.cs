@@ -103,7 +103,7 @@ public class WorldTests : GameTest
 	{
 		Begin(1);
 		AudioSource music = (AudioSource)Find("Music").GetComponent(typeof(AudioSource));
-		Assert.Equal(0, music.volume);
+		Assert.Equal(1, music.volume);
 		Run("click:997,19\n");
 		Assert.Equal(0.25f, Vars.musicVolume, 2);
 		Assert.Equal(0.75f, music.volume, 2);
