@@ -264,7 +264,9 @@ public static class Scenes
 		roomScript.objRoomSpawnPositions = Ring("SpawnPosition", 8, 25, 0, 0);
 		roomScript.objCrateWeaponSpawnPositions = Ring("CratePosition", 8, 18, 0, 0);
 		roomScript.objCivillianSpawnPositions = Ring("CivillianPosition", 4, 2, 20, 0);
-		Make("RoomTrigger", 0, 0).AddComponent<SetRoomTriggerScript>().objParentRoom = room;
+		GameObject roomTrigger = Make("RoomTrigger", 0, 0);
+		roomTrigger.AddComponent<SetRoomTriggerScript>().objParentRoom = room;
+		Solid(roomTrigger, 30, false).isTrigger = true;
 		GameObject gunk = Make("Gunk", -10, -4);
 		GunkManagerScript gunkManager = Make("GunkManager", -10, -4).AddComponent<GunkManagerScript>();
 		gunkManager.gunkToActivate = gunk;

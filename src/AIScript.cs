@@ -1582,10 +1582,10 @@ public partial class AIScript : MonoBehaviour {
 							tempValue = Mathf.Max(damageMelee, 20);
 
 	                        ptrScriptVariable.damageAmbientIntensity += Mathf.Min(tempValue / 40, 1);
-	                        ptrScriptVariable.cameraShake += (tempValue / 30);
 	                        if (ptrScriptVariable.cameraShake == 0) {
 	                            ptrScriptVariable.cameraShakeAngle = Random.value * 360;
 	                        }
+	                        ptrScriptVariable.cameraShake += (tempValue / 30);
 						} else {
 							ptrScriptAI2.health -= damageMelee;
 						}

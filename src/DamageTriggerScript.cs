@@ -63,9 +63,12 @@ public class DamageTriggerScript : MonoBehaviour {
 			}
 		}else if (Other.GetComponent(typeof(AlienGunkScript))) {
 			ptrScriptAlienGunk = (AlienGunkScript)Other.GetComponent(typeof(AlienGunkScript));
-			// The patch removes itself once its own health reaches zero.
+			// The patch removes itself once its own health reaches zero; only then is its collider
+			// dropped, so a patch that survives can still be hit.
 			ptrScriptAlienGunk.health -= damage;
-			Destroy(Other);
+			if (ptrScriptAlienGunk.health <= 0) {
+				Destroy(Other);
+			}
 		}else if (Other.gameObject.GetComponent(typeof(GrenadeScript))) {
 			ptrScriptGrenade = (GrenadeScript)Other.gameObject.GetComponent(typeof(GrenadeScript));
 			// Grenades and remotes are set straight to zero health, whatever the damage value.

@@ -647,9 +647,9 @@ public class GUIScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The high-score entry screen shown after death. Back and Return to Menu both reload scene 0
-	/// and return at once, so nothing further is drawn in that frame after the scene load is
-	/// requested.
+	/// The high-score entry screen shown after death. Back and Return to Menu both reload scene 0,
+	/// end the group and return at once, so nothing further is drawn in that frame after the scene
+	/// load is requested.
 	/// </summary>
 	void GUIhighscoreSubmit()
 	{
@@ -661,6 +661,7 @@ public class GUIScript : MonoBehaviour
 		if (GUI.Button(new Rect(590,534,140,60), ptrScriptVariable.strTxtBack))
 		{
 			Application.LoadLevel(0);
+			GUI.EndGroup();
 			return;
 		}
 		
@@ -691,6 +692,7 @@ public class GUIScript : MonoBehaviour
 			if (GUI.Button(new Rect(290,21,240,60),ptrScriptVariable.strTxtReturnToMenu))
 			{
 				Application.LoadLevel(0);
+				GUI.EndGroup();
 				return;
 			}
 		}
@@ -1770,7 +1772,8 @@ public class GUIScript : MonoBehaviour
 				// set saveGameState.
 				if (guiStartState == false && guiAwardState == false && 
 					guiStatState == false && highscoreSubmitDisplayState == false && 
-					guiInstructionState == false && guiInstruction2State == false)
+					guiInstructionState == false && guiInstruction2State == false &&
+					guiCreditsState == false)
 				{
 					guiInstructionState = true;
 					ptrScriptVariable.saveGameState = true;
@@ -1784,6 +1787,7 @@ public class GUIScript : MonoBehaviour
 					pauseState = false;
 					guiAwardState = false;
 					guiStatState = false;
+					guiCreditsState = false;
 				}
 			}
 		}

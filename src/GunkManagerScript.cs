@@ -24,7 +24,7 @@ public class GunkManagerScript : MonoBehaviour {
 		if (gunkToActivate != null)
 		{
 			noneSet = false;
-			for (i = 0; i < 10; i += 1)
+			for (i = 0; i < objActiveInRooms.Length; i += 1)
 			{
 				if ((objActiveInRooms[i] != null) && (ptrScriptAIplayer.ptrScriptVariable.objCurrentRoom == objActiveInRooms[i]))
 				{

@@ -87,7 +87,7 @@ public class HighScoreScript : MonoBehaviour {
 		
 		if(hs_post != null)
 		{
-			if(hs_post.isDone)
+			if(hs_post.isDone && hs_post.error == null)
 			{
 				ptrScriptVariable.getScoreState = 1.0f;//results already recieved on post, so no need to autmatically update them in a second
 				ptrScriptVariable.submitScoreSuccessful = true;
@@ -99,6 +99,7 @@ public class HighScoreScript : MonoBehaviour {
       			if (hs_post.error != null)
       			{
         			Debug.Log("isError");
+        			hs_post = null;
       			}
 			}
 		}

@@ -9,7 +9,10 @@ public class PositionObjectOnPlayerScript : MonoBehaviour {
 	}
 	
 	private void Update () {
-		transform.position = new Vector3(playerObject.transform.position.x, transform.position.y, playerObject.transform.position.z);
-		transform.rotation = playerObject.transform.rotation;
+		if (playerObject != null)
+		{
+			transform.position = new Vector3(playerObject.transform.position.x, transform.position.y, playerObject.transform.position.z);
+			transform.rotation = playerObject.transform.rotation;
+		}
 	}
 }

@@ -20,9 +20,10 @@ public class SetRoomTriggerScript : MonoBehaviour {
 		ptrScriptRoom = (RoomScript)objParentRoom.GetComponent(typeof(RoomScript));
 	}
 	
-	void Update () 
+	// The player entering this room's trigger makes it the current room.
+	void OnTriggerEnter (Collider Other) 
 	{
-		if (playerObject != null)
+		if (Other.gameObject == playerObject)
 		{
 			ptrScriptAI.ptrScriptVariable.objCurrentRoom = objParentRoom;
 			ptrScriptAI.ptrScriptVariable.currentRoomID = ptrScriptRoom.currentRoomID;

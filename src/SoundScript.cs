@@ -20,6 +20,11 @@ public class SoundScript : MonoBehaviour {
 		audioVolume = Mathf.Min(audioObj.volume, 1);
 
 		playerObject = GameObject.FindWithTag("Player");
+		// With the player gone there is no way to the variables, so the sound keeps its own volume.
+		if (playerObject == null)
+		{
+			return;
+		}
 		ptrScriptAIplayer	= (AIScript)playerObject.GetComponent(typeof(AIScript));
 		ptrScriptVariable		= (VariableScript)ptrScriptAIplayer.objVariable.GetComponent(typeof(VariableScript));
 		if ((playerObject != null) && (ptrScriptVariable.soundCount > 30))

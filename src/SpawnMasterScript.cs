@@ -60,9 +60,10 @@ public partial class SpawnMasterScript : MonoBehaviour
 	private float tempValue2;
 	private bool spawnCratesState;
 	private bool spawnCratesState2;
-	public GameObject[] objSpawnPosStore = new GameObject[17];
-	public GameObject[] objSpawnWeaponPosStore = new GameObject[17];
-	public GameObject[] objSpawnCivillianPosStore = new GameObject[17];
+	// One slot more than the 17 positions, so the random roll's index count is always a null slot.
+	public GameObject[] objSpawnPosStore = new GameObject[18];
+	public GameObject[] objSpawnWeaponPosStore = new GameObject[18];
+	public GameObject[] objSpawnCivillianPosStore = new GameObject[18];
 	
 	//Vector3 checker
 	Vector3                         tempVector;

@@ -46,7 +46,10 @@ public class SteamEmitScript : MonoBehaviour
 		{
 		setSteamActive = false;
 		isSteamActive = true;
+		if (objParticleFX1 != null)
+		{
 		objParticleFX1.active = true;
+		}
 		if (objParticleFX2 != null)
 		{
 		objParticleFX2.active = true;

@@ -56,6 +56,13 @@ public class CombatTests : GameTest
 		Assert.True(alien == null);
 		Assert.Equal(1, Vars.statLargestSingleExplosionKills);
 		Assert.Equal(3, Vars.currentScore);
+		GameObject patch = Find("GunkPatch0");
+		for (int i = 0; i < 2; i++)
+		{
+			Object.Instantiate(Vars.objPlayerDamageTrigger, patch.transform.position, Quaternion.identity);
+			Run("5*");
+		}
+		Assert.True(patch == null, "a gunk patch that survived one blast could not be hit again");
 	}
 
 	[Fact]

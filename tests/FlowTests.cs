@@ -36,6 +36,7 @@ public class FlowTests : GameTest
 		Begin(1);
 		Player.health = 0;
 		Run("170*");
+		UnityEngine.Object.Instantiate(Vars.sndDeathAlien, Vector3.zero, Quaternion.identity);
 		Assert.DoesNotContain("SUBMIT HIGH SCORE", Run("show"));
 		Assert.Contains("\"SUBMIT HIGH SCORE\"", Run("10*\nshow"));
 		string typed = name + "ABCDEFGHIJKLMNOP";

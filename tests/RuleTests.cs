@@ -1,4 +1,5 @@
 using System.Net;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -124,6 +125,21 @@ public class RuleTests : GameTest
 		Vars.objCurrentRoom = room.gameObject;
 		Run("5*");
 		Assert.True(Vars.objSpawnPositions[16] == Find("SpawnPosition0"));
+		for (int i = 0; i < 17; i++)
+		{
+			room.objRoomSpawnPositions[i] = room.objCrateWeaponSpawnPositions[i] = room.objCivillianSpawnPositions[i] = new GameObject("Far" + i);
+			room.objRoomSpawnPositions[i].transform.position = Player.transform.position + Quaternion.AngleAxis(i * 20, Vector3.up) * new Vector3(0, 0, 20);
+		}
+		Run("");
+		Spawner.aliensToSpawn = 100;
+		Vars.enemyCountMax = 1000;
+		foreach (string search in new[] { "HandleSpawning", "FindRandomWeaponPosition", "FindRandomCivillianPosition", "FindRandomFriendlySpawnPosition" })
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				typeof(SpawnMasterScript).GetMethod(search, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Spawner, null);
+			}
+		}
 	}
 
 	[Fact]

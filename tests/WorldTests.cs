@@ -78,6 +78,13 @@ public class WorldTests : GameTest
 		Assert.True(Count("BulletSteam") > 5);
 		Spawn(Spawner.objSpawnAlien, 11, -6);
 		RunUntil("", () => Vars.statGrandTotalSteamKills == 1, 300);
+		SteamEmitScript steam = (SteamEmitScript)Find("Steam").GetComponent(typeof(SteamEmitScript));
+		steam.objParticleFX1 = null;
+		steam.setSteamInactive = true;
+		Run("");
+		steam.setSteamActive = true;
+		Run("");
+		Assert.True(steam.objBulletEmit.active);
 	}
 
 	[Fact]
@@ -90,6 +97,19 @@ public class WorldTests : GameTest
 		Assert.True(Vars.objSpawnPositions[7] == Find("SpawnPosition7"));
 		Assert.True(Find("GunkPatch0").active);
 		Assert.Equal(1, Count("Alien"));
+		GameObject otherRoom = new GameObject("OtherRoom");
+		otherRoom.AddComponent<RoomScript>();
+		GameObject otherTrigger = new GameObject("OtherRoomTrigger");
+		otherTrigger.transform.position = new Vector3(100, 0, 0);
+		otherTrigger.AddComponent<SetRoomTriggerScript>().objParentRoom = otherRoom;
+		otherTrigger.AddComponent<Collider>().isTrigger = true;
+		Run("5*");
+		Assert.True(Vars.objCurrentRoom == room, "a trigger the player is not in set the room");
+		Player.transform.position = new Vector3(100, 0, 0);
+		Run("");
+		Assert.True(Vars.objCurrentRoom == otherRoom);
+		Player.transform.position = Vector3.zero;
+		((GunkManagerScript)Find("GunkManager").GetComponent(typeof(GunkManagerScript))).objActiveInRooms = new[] { room };
 		Object.Destroy(Find("RoomTrigger"));
 		Run("");
 		Vars.objCurrentRoom = null;
