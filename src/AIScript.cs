@@ -1,7 +1,7 @@
 // This script controls a non-player character using basic AI
 using UnityEngine;
 
-public partial class AIScript : MonoBehaviour {
+public class AIScript : MonoBehaviour {
 	// animation properties
 	public Vector2 spriteSheetOffset;
 	public float animationFrameRate = 15;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class AlienGunkScript : MonoBehaviour {
+public class AlienGunkScript : MonoBehaviour {
 	public GameObject objMeshRender;
 	public int spawnAlienEggNumber;
 	public float health = 50f;

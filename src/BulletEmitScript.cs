@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class BulletEmitScript : MonoBehaviour {
+public class BulletEmitScript : MonoBehaviour {
 	public float bulletDelayMax = 0.2f;
 	public float randomRotation = 16;
 	float bulletDelay;

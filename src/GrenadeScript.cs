@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class GrenadeScript : MonoBehaviour {
+public class GrenadeScript : MonoBehaviour {
 	public float	health				= 1.0f;
 	public float	damageOnCollision	= 140.0f;
 	public float	timeSpentAlive		= 0;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class RemoteScript : MonoBehaviour {
+public class RemoteScript : MonoBehaviour {
 	public float	health				= 1.0f;
 	
 	private Vector3 tempVector;

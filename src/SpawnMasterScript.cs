@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class SpawnMasterScript : MonoBehaviour
+public class SpawnMasterScript : MonoBehaviour
 {
 
     public GameObject objSpawnOnTime;
