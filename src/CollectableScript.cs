@@ -35,7 +35,7 @@ public class CollectableScript : MonoBehaviour {
 	void Start () {
 		playerObject = GameObject.FindWithTag("Player");
 		ptrScriptAIplayer = (AIScript)playerObject.GetComponent(typeof(AIScript));
-		ptrScriptVariable = this.ptrScriptAIplayer.ptrScriptVariable;
+		ptrScriptVariable = ptrScriptAIplayer.ptrScriptVariable;
 		
 		if (isHealth && ptrScriptVariable.awardHealth) {
 			transform.localScale = new Vector3(transform.localScale.x * 1.5f, transform.localScale.y, transform.localScale.z * 1.5f);
@@ -199,15 +199,15 @@ public class CollectableScript : MonoBehaviour {
 					if (tempValue < 3) {
 						if (tempValue == 0) {
 							if (ptrScriptVariable.machineGunClipSizeLevel >= 2) {
-								this.ptrScriptVariable.machineGunReloadLevel ++;
+								ptrScriptVariable.machineGunReloadLevel ++;
 							}
 						}else if (tempValue == 1) {
 							if (ptrScriptVariable.machineGunClipSizeLevel >= 4) {
-								this.ptrScriptVariable.machineGunReloadLevel ++;
+								ptrScriptVariable.machineGunReloadLevel ++;
 							}
 						}else if (tempValue == 2) {
 							if (ptrScriptVariable.machineGunClipSizeLevel >= 6) {
-								this.ptrScriptVariable.machineGunReloadLevel ++;
+								ptrScriptVariable.machineGunReloadLevel ++;
 							}
 						}
 					}
@@ -245,15 +245,15 @@ public class CollectableScript : MonoBehaviour {
 					if (tempValue < 3) {
 						if (tempValue == 0) {
 							if (tempValue2 >= 2) {
-								this.ptrScriptVariable.shotGunReloadLevel ++;
+								ptrScriptVariable.shotGunReloadLevel ++;
 							}
 						}else if (tempValue == 1) {
 							if (tempValue2 >= 4) {
-								this.ptrScriptVariable.shotGunReloadLevel ++;
+								ptrScriptVariable.shotGunReloadLevel ++;
 							}
 						}else if (tempValue == 2) {
 							if (tempValue2 >= 6) {
-								this.ptrScriptVariable.shotGunReloadLevel ++;
+								ptrScriptVariable.shotGunReloadLevel ++;
 							}
 						}
 					}
@@ -285,23 +285,23 @@ public class CollectableScript : MonoBehaviour {
 					if (tempValue < 3) {
 						if (tempValue == 0) {
 							if (ptrScriptVariable.sniperClipSizeLevel >= 2) {
-								this.ptrScriptVariable.sniperReloadLevel ++;
+								ptrScriptVariable.sniperReloadLevel ++;
 							}
 						}else if (tempValue == 1) {
 							if (ptrScriptVariable.sniperClipSizeLevel >= 3) {
-								this.ptrScriptVariable.sniperReloadLevel ++;
+								ptrScriptVariable.sniperReloadLevel ++;
 							}
 						}else if (tempValue == 2) {
 							if (ptrScriptVariable.sniperClipSizeLevel >= 5) {
-								this.ptrScriptVariable.sniperReloadLevel ++;
+								ptrScriptVariable.sniperReloadLevel ++;
 							}
 						}else if (tempValue == 3) {
 							if (ptrScriptVariable.sniperClipSizeLevel >= 6) {
-								this.ptrScriptVariable.sniperReloadLevel ++;
+								ptrScriptVariable.sniperReloadLevel ++;
 							}
 						}else if (tempValue == 4) {
 							if (ptrScriptVariable.sniperClipSizeLevel >= 8) {
-								this.ptrScriptVariable.sniperReloadLevel ++;
+								ptrScriptVariable.sniperReloadLevel ++;
 							}
 						}
 					}

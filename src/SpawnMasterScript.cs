@@ -304,43 +304,43 @@ public class SpawnMasterScript : MonoBehaviour
         // Clears every slot so no entry from an earlier search survives past the new count.
         while (i < 17)
         {
-            this.objSpawnWeaponPosStore[i] = null;
+            objSpawnWeaponPosStore[i] = null;
             i++;
         }
-        this.l = 0;
-        this.spawnPositionCount = 0f;
+        l = 0;
+        spawnPositionCount = 0f;
 
         //Iterate & search though all spawn points
         i = 0;
         while (i < 17)
         {
-            if (this.ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i] != null)
+            if (ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i] != null)
             {
                 // measure checked against player position
-                float distance = Vector3.Distance(this.ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i].transform.position, this.playerObject.transform.position);
-                if (distance > this.nearestSpawnPosDistance)
+                float distance = Vector3.Distance(ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i].transform.position, playerObject.transform.position);
+                if (distance > nearestSpawnPosDistance)
                 {   // save position in record & increment count
                     // l packs matches to the front, so slots 0 to count-1 are filled and the rest
                     // stay null.
-                    this.objSpawnWeaponPosStore[this.l] = this.ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i];
-                    this.spawnPositionCount++;
-                    this.l++;
+                    objSpawnWeaponPosStore[l] = ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i];
+                    spawnPositionCount++;
+                    l++;
                 }
             }
             i++;
         }
-        this.j = 0;
-        while (this.j < 17)
+        j = 0;
+        while (j < 17)
         {   // jump to random record 
             // The 0.99 lets the roll reach index count, which is always null, so the retry loop
             // runs; with 3 matches the roll covers 0 to 3. Up to 17 tries, after which i may still
             // point at a null slot.
-            i = (int)Mathf.Floor((Random.value * (this.spawnPositionCount + 0.99f)));
-            if (this.objSpawnWeaponPosStore[i] != null)
+            i = (int)Mathf.Floor((Random.value * (spawnPositionCount + 0.99f)));
+            if (objSpawnWeaponPosStore[i] != null)
             {
                 break;
             }
-            this.j++;
+            j++;
         }
     }
 
@@ -350,35 +350,35 @@ public class SpawnMasterScript : MonoBehaviour
         i = 0;
         while (i < 17)
         {
-            this.objSpawnCivillianPosStore[i] = null;
+            objSpawnCivillianPosStore[i] = null;
             i++;
         }
-        this.l = 0;
-        this.spawnPositionCount = 0f;
+        l = 0;
+        spawnPositionCount = 0f;
         i = 0;
         while (i < 17)
         {
-            if (this.ptrScriptAI.ptrScriptVariable.objCivillianSpawnPositions[i] != null)
+            if (ptrScriptAI.ptrScriptVariable.objCivillianSpawnPositions[i] != null)
             {
-                float distance = Vector3.Distance(this.ptrScriptAI.ptrScriptVariable.objCivillianSpawnPositions[i].transform.position, this.playerObject.transform.position);
-                if (distance > this.nearestSpawnPosDistance)
+                float distance = Vector3.Distance(ptrScriptAI.ptrScriptVariable.objCivillianSpawnPositions[i].transform.position, playerObject.transform.position);
+                if (distance > nearestSpawnPosDistance)
                 {
-                    this.objSpawnCivillianPosStore[this.l] = this.ptrScriptAI.ptrScriptVariable.objCivillianSpawnPositions[i];
-                    this.spawnPositionCount++;
-                    this.l++;
+                    objSpawnCivillianPosStore[l] = ptrScriptAI.ptrScriptVariable.objCivillianSpawnPositions[i];
+                    spawnPositionCount++;
+                    l++;
                 }
             }
             i++;
         }
-        this.j = 0;
-        while (this.j < 17)
+        j = 0;
+        while (j < 17)
         {
-            i = (int)Mathf.Floor((Random.value * (this.spawnPositionCount + 0.99f)));
-            if (this.objSpawnCivillianPosStore[i] != null)
+            i = (int)Mathf.Floor((Random.value * (spawnPositionCount + 0.99f)));
+            if (objSpawnCivillianPosStore[i] != null)
             {
                 break;
             }
-            this.j++;
+            j++;
         }
     }
 
@@ -388,37 +388,37 @@ public class SpawnMasterScript : MonoBehaviour
         i = 0;
         while (i < 17)
         {
-            this.objSpawnWeaponPosStore[i] = null;
+            objSpawnWeaponPosStore[i] = null;
             i++;
         }
-        this.l = 0;
-        this.spawnPositionCount = 0f;
+        l = 0;
+        spawnPositionCount = 0f;
         i = 0;
         while (i < 17)
         {
-            if (this.ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i] != null)
+            if (ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i] != null)
             {
-                float distance = Vector3.Distance(this.ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i].transform.position, this.playerObject.transform.position);
+                float distance = Vector3.Distance(ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i].transform.position, playerObject.transform.position);
                 // Same as the weapon search, but only points between 15 and 35 units from the
                 // player qualify.
-                if ((distance > this.nearestSpawnPosDistance) && (distance < 35f))
+                if ((distance > nearestSpawnPosDistance) && (distance < 35f))
                 {
-                    this.objSpawnWeaponPosStore[this.l] = this.ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i];
-                    this.spawnPositionCount++;
-                    this.l++;
+                    objSpawnWeaponPosStore[l] = ptrScriptAI.ptrScriptVariable.objCrateSpawnPositions[i];
+                    spawnPositionCount++;
+                    l++;
                 }
             }
             i++;
         }
-        this.j = 0;
-        while (this.j < 17)
+        j = 0;
+        while (j < 17)
         {
-            i = (int)Mathf.Floor((Random.value * (this.spawnPositionCount + 0.99f)));
-            if (this.objSpawnWeaponPosStore[i] != null)
+            i = (int)Mathf.Floor((Random.value * (spawnPositionCount + 0.99f)));
+            if (objSpawnWeaponPosStore[i] != null)
             {
                 break;
             }
-            this.j++;
+            j++;
         }
     }
 	
