@@ -1398,11 +1398,10 @@ public class AIScript : MonoBehaviour {
 				Instantiate(ptrScriptVariable.sndDeathAlien, Vector3.zero, Quaternion.identity); // double grunts for the fattie
 			}
 		
-	        float findMoney = 0;
 			// The reward is at least 2, is truncated, and then grows with the square of
 			// difficulty. A moneyGiveaway of 10 gives 2; at difficulty 20 that adds int(2 * 400 *
 			// 0.003) = 2, for a total of 4.
-			findMoney = (int)Mathf.Max(moneyGiveaway * 0.1f, 2);
+			float findMoney = (int)Mathf.Max(moneyGiveaway * 0.1f, 2);
 			
 			findMoney += (int)(findMoney * ptrScriptVariable.survivalLevelDifficulty * ptrScriptVariable.survivalLevelDifficulty * 0.003f);
 	        ptrScriptVariable.money += findMoney;
@@ -1452,8 +1451,7 @@ public class AIScript : MonoBehaviour {
         if (ptrScriptAIplayer != null && isFriendly == false) {
 			// find closest melee targets for friendlies to attack
             bool storeBool = true;
-			float findDistance = 8;
-			findDistance = 10;
+			float findDistance = 10;
             // Each enemy within 10 units of the player claims an empty slot, or replaces a farther
             // entry, in the player's list of nearest enemies. The inner loop stops it from being
             // stored twice. Outside the range it removes itself.

@@ -137,13 +137,11 @@ public class ForkLiftScript : MonoBehaviour
             ptrScriptAIplayer.objForkLift = null;
         }
         
-        GameObject parExplode = ptrScriptAIplayer.ptrScriptVariable.parExplodeForkLift;
-        Instantiate(parExplode, new Vector3(transform.position.x, transform.position.y + 2, transform.position.z), transform.rotation);
+        Instantiate(ptrScriptAIplayer.ptrScriptVariable.parExplodeForkLift, new Vector3(transform.position.x, transform.position.y + 2, transform.position.z), transform.rotation);
         
         Instantiate(ptrScriptAIplayer.ptrScriptVariable.objPlayerDamageTriggerLarge, transform.position, Quaternion.identity);
         
-        GameObject objForkLiftDestroyed = ptrScriptAIplayer.ptrScriptVariable.objForkLiftDestroyed;
-        Instantiate(objForkLiftDestroyed, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
+        Instantiate(ptrScriptAIplayer.ptrScriptVariable.objForkLiftDestroyed, transform.position, transform.rotation);
         
         Instantiate(ptrScriptAIplayer.ptrScriptVariable.sndExplosion, transform.position, transform.rotation);
         

@@ -711,8 +711,7 @@ public class VariableScript : MonoBehaviour{
 	void Start () {
 		
 		// Sets global gravity for every scene loaded after this one, not just this object.
-		Vector3 newMovement = new Vector3(0,-10,0);
-		Physics.gravity = newMovement;
+		Physics.gravity = new Vector3(0,-10,0);
 				
 		// Keeps the configured cap so other code can restore it after changing enemyCountMax.
 		enemyCountMaxStart = enemyCountMax;
