@@ -1539,8 +1539,8 @@ public class GUIScript : MonoBehaviour
 						"Put your level up Sam!  Now with more aliens!  "+
 						ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty))
 		{
-			float tempExtraHatcher = 0;
-			float tempExtraAliens = 0;
+			float tempExtraAlienCount = 0;
+			float tempMoneyPerAlien = 0;
 			float tempExtraMoney = 0;
 			float tempExtraKills = 0;
 			
@@ -1551,100 +1551,100 @@ public class GUIScript : MonoBehaviour
 			//hatchers
 			if (ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty >= 20)
 			{
-				tempExtraHatcher = (5 + (i)*2 + ((i-19)*4));
-				tempExtraKills += tempExtraHatcher;
+				tempExtraAlienCount = (5 + (i)*2 + ((i-19)*4));
+				tempExtraKills += tempExtraAlienCount;
 			}
 			else
 			{
-				tempExtraHatcher = (5 + (i)*3);
-				tempExtraKills += tempExtraHatcher;
+				tempExtraAlienCount = (5 + (i)*3);
+				tempExtraKills += tempExtraAlienCount;
 			}
 			
 			//score for hatchers
-			tempExtraAliens = 50;
+			tempMoneyPerAlien = 50;
 			if (ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty >= 20)
 			{
-				tempExtraAliens += 
+				tempMoneyPerAlien += 
 					(
-					tempExtraAliens*
+					tempMoneyPerAlien*
 					(ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty-19)*
 					(ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty-19)*
 					0.02f*0.25f
 					);
 			}
 			
-			tempExtraAliens = (int)(Mathf.Max(tempExtraAliens*0.10f, 2));
-			tempExtraAliens += 
+			tempMoneyPerAlien = (int)(Mathf.Max(tempMoneyPerAlien*0.10f, 2));
+			tempMoneyPerAlien += 
 				(int)(
-				(tempExtraAliens*
+				(tempMoneyPerAlien*
 					ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty*
 					ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty*
 					0.003f)
 					);
 			
 			
-			tempExtraMoney += (tempExtraHatcher*tempExtraAliens);
+			tempExtraMoney += (tempExtraAlienCount*tempMoneyPerAlien);
 			
 			
 			
 			//strong aliens
-			tempExtraHatcher = 0;
+			tempExtraAlienCount = 0;
 			// Strong aliens count only from level 8, at 4+3(i-7). Their reward base of 2 falls to
 			// the floor of 2. For example, i=8 gives 7 aliens worth 2 each, for 14.
 			if (ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty >= 8)
 			{
-				tempExtraHatcher = (4 + ((i-7)*3));
-				tempExtraKills += tempExtraHatcher;
+				tempExtraAlienCount = (4 + ((i-7)*3));
+				tempExtraKills += tempExtraAlienCount;
 			}
 			
 			//score for strong
-			tempExtraAliens = 2;
+			tempMoneyPerAlien = 2;
 			
-			tempExtraAliens = (int)(Mathf.Max(tempExtraAliens*0.10f, 2));
-			tempExtraAliens += 
+			tempMoneyPerAlien = (int)(Mathf.Max(tempMoneyPerAlien*0.10f, 2));
+			tempMoneyPerAlien += 
 				(int)(
-				(tempExtraAliens*
+				(tempMoneyPerAlien*
 					ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty*
 					ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty*
 					0.003f)
 					);
 			
-			tempExtraMoney += (tempExtraHatcher*tempExtraAliens);
+			tempExtraMoney += (tempExtraAlienCount*tempMoneyPerAlien);
 			
 			
 			//cyborg
-			tempExtraHatcher = 0;
+			tempExtraAlienCount = 0;
 			// Cyborgs count only from level 15, at 1 + a quarter per level beyond 14, truncated.
 			// For example, i=15 gives 1 cyborg worth 65+int(65*225*0.003)=108.
 			if (ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty >= 15)
 			{
-				tempExtraHatcher = (int)(1 + ((i-14)*0.25f));
-				tempExtraKills += tempExtraHatcher;
+				tempExtraAlienCount = (int)(1 + ((i-14)*0.25f));
+				tempExtraKills += tempExtraAlienCount;
 			}
 			
 			//score for cyborg
-			tempExtraAliens = 650;
+			tempMoneyPerAlien = 650;
 			if (ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty >= 20)
 			{
-				tempExtraAliens += 
+				tempMoneyPerAlien += 
 					(
-					tempExtraAliens*
+					tempMoneyPerAlien*
 					(ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty-19)*
 					(ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty-19)*
 					0.02f*0.25f
 					);
 			}
 			
-			tempExtraAliens = (int)(Mathf.Max(tempExtraAliens*0.10f, 2));
-			tempExtraAliens += 
+			tempMoneyPerAlien = (int)(Mathf.Max(tempMoneyPerAlien*0.10f, 2));
+			tempMoneyPerAlien += 
 				(int)(
-				(tempExtraAliens*
+				(tempMoneyPerAlien*
 					ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty*
 					ptrScriptAI.ptrScriptVariable.survivalLevelDifficulty*
 					0.003f)
 					);
 			
-			tempExtraMoney += (tempExtraHatcher*tempExtraAliens);
+			tempExtraMoney += (tempExtraAlienCount*tempMoneyPerAlien);
 			
 			
 			
