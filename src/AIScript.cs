@@ -231,7 +231,7 @@ public class AIScript : MonoBehaviour {
 		// find if the player is this or the nage object, then link the variables
         playerObject = GameObject.FindWithTag("Player");
         // Only non-player instances copy objVariable from the player, so the player object must
-        // already have objVariable set on itself before line 242 reads it.
+        // already have objVariable set on itself before it is read below.
         if (playerObject != gameObject) {
 		    ptrScriptAI = (AIScript)playerObject.GetComponent(typeof(AIScript));
 		    ptrScriptAIplayer = (AIScript)playerObject.GetComponent(typeof(AIScript));
