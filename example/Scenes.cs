@@ -131,7 +131,7 @@ public static class Scenes
 		GameObject variables = Make("Variables", 0, 0);
 		VariableScript v = variables.AddComponent<VariableScript>();
 		v.isSurvivalMode = level <= 2;
-		v.gameTypeID = level == 2 ? 1 : 0;
+		v.gameTypeID = level == 2 ? v.typeIDtrapped : 0;
 		v.gameMode = level >= 3 ? level + 1 : 0;
 
 		GameObject player = Make("Player", 0, 0);
